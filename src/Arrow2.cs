@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The arrow that points the way to the last task.
+/// </summary>
+public class Arrow2 : MonoBehaviour {
+}
