@@ -28,8 +28,7 @@ namespace UnityEngine {
 		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); Engine.objects.Add(this); }
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) {
-			Engine.Set(ref active, value, name + (value ? " shown" : " hidden"));
-			Engine.Wake();
+			if (Engine.Set(ref active, value, name + (value ? " shown" : " hidden")) && value) Engine.Wake();
 		}
 		public T AddComponent<T>() where T : Component, new() {
 			var c = new T { gameObject = this };
@@ -142,10 +141,12 @@ namespace UnityEngine {
 
 		public static void Say(string line) { if (!building) Console.WriteLine(line); }
 
-		public static void Set<T>(ref T field, T value, string line) {
-			if (Equals(field, value)) return;
+		/// <summary>Changes the field and prints the line only when the value is new; says whether it was.</summary>
+		public static bool Set<T>(ref T field, T value, string line) {
+			if (Equals(field, value)) return false;
 			field = value;
 			Say(line);
+			return true;
 		}
 
 		public static void Press(KeyCode key) => keys.Add(key);
