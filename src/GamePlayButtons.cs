@@ -187,7 +187,7 @@ public class GamePlayButtons : MonoBehaviour {
 
 		GameObject.Find("ButtonSound").GetComponent<AudioSource>().Play();
 		Time.timeScale=1;
-		AudioListener.volume=1;
+		AudioListener.volume=GameManager.Instance.Sounds;
 		PausePanel.SetActive(false);
 	}
 	public void NextBtn()
@@ -253,7 +253,7 @@ public class GamePlayButtons : MonoBehaviour {
 			Counter = 0;
 		}
 
-		Application.LoadLevel("LevelsScene");
+		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	public void MainMenuBtn()

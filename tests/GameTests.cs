@@ -156,16 +156,20 @@ public class GameTests {
 		InOrder(lines, "ButtonSound played", "timescale 0", "volume 0", "PausePanel shown",
 			"ButtonSound played", "timescale 1", "volume 1", "PausePanel hidden");
 		Assert.DoesNotContain(paused, l => l.StartsWith("timetext"));
+		var muted = Play("wait 3\nclick SoundsOff\nclick PlayBtn\ncar 1\nclick Level1\nwait 6\nclick PauseBtn\nwait 1\nclick ResumeBtn");
+		InOrder(muted, "volume 0", "scene Level1", "PausePanel shown", "PausePanel hidden");
+		Assert.DoesNotContain("volume 1", muted);
 	}
 
 	[Fact]
 	public void NextAndReplayShareOneAdRotationAcrossLevels() {
 		GamePlayButtons.Counter = 0;
-		var lines = Play(ToLevel1 + "click ReplayBtn\nclick Level1\nclick NextBtn\nclick Level1\nclick ReplayBtn\nclick Level1\n"
+		var lines = Play(ToLevel1 + "click ReplayBtn\nclick NextBtn\nclick Level1\nclick ReplayBtn\n"
 			+ "click NextBtn\nclick Level1\nclick NextBtn\nclick Level1\nclick ReplayBtn");
 		var ads = lines.Where(l => l.StartsWith("ad ") || l.StartsWith("Chartboost")).ToArray();
 		Assert.Equal(new[] { "ad Unity", "ad AdMob", "Chartboost interstitial cached", "ad Unity", "ad AdMob", "ad Chartboost" }, ads);
-		Assert.Equal("scene LevelsScene", lines.Last(l => l.StartsWith("scene")));
+		Assert.Equal(new[] { "Level1", "Level1", "LevelsScene", "Level1", "Level1", "LevelsScene", "Level1", "LevelsScene", "Level1", "Level1" },
+			lines.Where(l => l.StartsWith("scene ")).Skip(4).Select(l => l.Substring(6)));
 	}
 
 	[Fact]
