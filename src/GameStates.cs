@@ -12,7 +12,7 @@ public class GameStates : MonoBehaviour {
 	/// <summary>
 	/// One-shot guards so vibration and panels happen once per level.
 	/// </summary>
-	int counter1=0,counter2=0;
+	int completeCounter=0,failCounter=0;
 
 	// Use this for initialization
 	void Start () {
@@ -32,18 +32,18 @@ public class GameStates : MonoBehaviour {
 
 
 	/// <summary>
-	/// Both the timer and the hit check call this on every frame after failure. counter2 makes only
+	/// Both the timer and the hit check call this on every frame after failure. failCounter makes only
 	/// the first call act.
 	/// </summary>
 	public void LevelFail()
 	{
-		if (counter2 == 0) {
+		if (failCounter == 0) {
 						Handheld.Vibrate ();
 						LevelFailPanel.SetActive (true);
 						AudioListener.volume = 0;
 
 				}
-		counter2 = 1;
+		failCounter = 1;
 	}
 	IEnumerator Waittocomplete()
 	{
@@ -51,9 +51,9 @@ public class GameStates : MonoBehaviour {
 		LevelCompPanel.SetActive(true);
 		AudioListener.volume=0;
 
-		// This is outside the counter1 guard, so each LevelComplete call adds 100 cash.
+		// This is outside the completeCounter guard, so each LevelComplete call adds 100 cash.
 		PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt ("Cash") + 100);
-		if (counter1 == 0) {
+		if (completeCounter == 0) {
 						Handheld.Vibrate ();
 			// opl holds the highest completed build index. For example, finishing build index 3
 			// sets opl to 3. The "Level20" scene never raises it.
@@ -63,7 +63,7 @@ public class GameStates : MonoBehaviour {
 					PlayerPrefs.SetInt ("opl", Application.loadedLevel);
 				}
 			}
-				counter1 = 1;
+				completeCounter = 1;
 				}
 	}
 
