@@ -37,7 +37,7 @@ public class GamePlayButtons : MonoBehaviour {
 	void Awake()
 	{
 
-		StartCoroutine(start());
+		StartCoroutine(WaitForLoading());
 	}
 	// Use this for initialization
 	void Start () {
@@ -279,7 +279,7 @@ public class GamePlayButtons : MonoBehaviour {
 	/// The timer stays off while Loading shows for 4 s and for 1 s after that. These are scaled
 	/// seconds.
 	/// </summary>
-	IEnumerator start()
+	IEnumerator WaitForLoading()
 	{
 		GameObject.Find("Canvas").GetComponent<timerscript>().enabled=false;
 		Loading.SetActive(true);
